@@ -39,7 +39,7 @@ namespace WebSockets.Common
         public static void WriteHttpHeader(string response, Stream stream)
 		{
 			// adds an extra CRLF to terminate the HTTP response
-			response = response.Trim() + Environment.NewLine+Environment.NewLine;
+			response = response.Trim() + "\r\n\r\n";
 			var responseBytes = Encoding.UTF8.GetBytes(response);
 			stream.Write(responseBytes, 0, responseBytes.Length);
 		}
