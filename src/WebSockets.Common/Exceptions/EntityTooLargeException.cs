@@ -1,0 +1,11 @@
+using System;
+
+namespace WebSockets.Exceptions
+{
+	public class EntityTooLargeException : Exception
+	{
+		public EntityTooLargeException(string message) : base(message)
+		{
+		}
+	}
+}
