@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
@@ -27,7 +28,7 @@ namespace WebSockets.Common
             myWebsocketObj.WebSocketServiceID = webSocketServiceID;
 
             Boolean.TryParse(GetValue(header, "SplitMessageViable: (.*)"), out myWebsocketObj._partnerSplitMessageViable);
-            Double.TryParse(GetValue(header, "SiMonProtocolVersion: (.*)"), out myWebsocketObj._partnerWebsocketVersion);
+            Double.TryParse(GetValue(header, "SiMonProtocolVersion: (.*)"), NumberStyles.Float, CultureInfo.InvariantCulture, out myWebsocketObj._partnerWebsocketVersion);
             Boolean.TryParse(GetValue(header, "SiMonPunchthroughEnabled: (.*)"), out myWebsocketObj._partnerpunchthroughenabled);
         }
         
@@ -53,7 +54,7 @@ namespace WebSockets.Common
             myWebsocketObj.Subscriptions.AddRange(subscriptionResult.Split(new string[] { "," }, StringSplitOptions.None));
 
             Boolean.TryParse(GetValue(header, "SplitMessageViable: (.*)"), out myWebsocketObj._partnerSplitMessageViable);
-            Double.TryParse(GetValue(header, "SiMonProtocolVersion: (.*)"), out myWebsocketObj._partnerWebsocketVersion);
+            Double.TryParse(GetValue(header, "SiMonProtocolVersion: (.*)"), NumberStyles.Float, CultureInfo.InvariantCulture, out myWebsocketObj._partnerWebsocketVersion);
 
             Boolean.TryParse(GetValue(header, "SiMonPunchthroughEnabled: (.*)"), out myWebsocketObj._partnerpunchthroughenabled);
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using WebSockets.Common;
@@ -17,6 +18,7 @@ namespace WebSockets.Common.Tests
 		[Fact]
 		public void ServerReadsTheClientsUpgradeRequest()
 		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			var socket = ServerRead("GET / HTTP/1.1\r\nNetwork: Office\r\nIsHost: true\r\nSubscriptions: a,b\r\n" +
 				"SplitMessageViable: true\r\nSiMonProtocolVersion: 2.5\r\nSiMonPunchthroughEnabled: true\r\nSiMonAllowedCrossNetworks: N1|N2");
 
@@ -43,13 +45,14 @@ namespace WebSockets.Common.Tests
 		[Fact]
 		public void ClientReadsTheServersAnswer()
 		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			var socket = new WebSocketBase();
 			WebsocketHandshakeHelper.ClientReadHandshakeInfo(socket, null, "HTTP/1.1 101 Switching Protocols\r\nWebSocketServiceID: S1\r\n" +
-				"SplitMessageViable: true\r\nSiMonProtocolVersion: 3\r\nSiMonPunchthroughEnabled: true\r\n\r\n");
+				"SplitMessageViable: true\r\nSiMonProtocolVersion: 3.5\r\nSiMonPunchthroughEnabled: true\r\n\r\n");
 
 			Assert.Equal("S1", socket.WebSocketServiceID);
 			Assert.True(socket._partnerSplitMessageViable);
-			Assert.Equal(3, socket._partnerWebsocketVersion);
+			Assert.Equal(3.5, socket._partnerWebsocketVersion);
 			Assert.True(socket._partnerpunchthroughenabled);
 		}
 	}
