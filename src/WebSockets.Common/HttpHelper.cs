@@ -14,7 +14,7 @@ namespace WebSockets.Common
 			byte[] headerByteBuffer = new byte[streamReadLength];
 
 			var data = string.Empty;
-			long totalBytesRead = 0;
+			int totalBytesRead = 0;
 			int bytesRead = 0;
 			do
 			{
@@ -23,10 +23,10 @@ namespace WebSockets.Common
 					throw new EntityTooLargeException("Http header message too large to fit in buffer (16KB)");
 				}
 
-				bytesRead = stream.Read(headerByteBuffer, (int)totalBytesRead, streamReadLength - (int)totalBytesRead);
+				bytesRead = stream.Read(headerByteBuffer, totalBytesRead, streamReadLength - totalBytesRead);
 				totalBytesRead += bytesRead;
 
-				data = Encoding.UTF8.GetString(headerByteBuffer, 0, (int)totalBytesRead);
+				data = Encoding.UTF8.GetString(headerByteBuffer, 0, totalBytesRead);
 				if (data.Contains("\r\n\r\n"))
 				{
 					return data;
