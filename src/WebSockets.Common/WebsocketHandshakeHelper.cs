@@ -59,12 +59,12 @@ namespace WebSockets.Common
             Boolean.TryParse(GetValue(header, "SiMonPunchthroughEnabled: (.*)"), out myWebsocketObj._partnerpunchthroughenabled);
 
             var allowedNetworkResult = GetValue(header, "SiMonAllowedCrossNetworks: (.*)");
-            string startChar = "*", closeChar = "^";
+            string anyNetwork = "*", noNetwork = "^";
             if (string.IsNullOrEmpty(allowedNetworkResult))
             {
-                myWebsocketObj._partnerallowedsourcenetworks.Add(startChar);
+                myWebsocketObj._partnerallowedsourcenetworks.Add(anyNetwork);
             }
-            else if (allowedNetworkResult == closeChar) { }
+            else if (allowedNetworkResult == noNetwork) { }
             else
             {
                 string[] allowedNetworks = allowedNetworkResult.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
